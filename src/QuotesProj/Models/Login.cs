@@ -1,0 +1,39 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Web;
+
+namespace QuotesProj.Models
+{
+    public class Login : ILogin
+    {
+        public bool Varify(Users u)
+        {
+            using (Database1Entities4 d = new Database1Entities4())
+            {
+
+                List<Users> temp = new List<Users>();
+
+                temp = d.Users.ToList();
+
+                foreach (var user in temp)
+                {
+                    if (user.username.Equals(u.username) && user.password.Equals(u.password))
+                    {
+                        if (u.username.Equals("admin"))
+                        {
+                            return true;
+                        }
+
+                        else
+                        {
+                            return false;
+                        }
+                    }
+                }
+            }
+            return false;
+        }
+
+    }
+}
