@@ -1,0 +1,1 @@
+<%@ Application Inherits="QuotesProj.MvcApplication" Language="C#" %>

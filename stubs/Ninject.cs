@@ -1,0 +1,118 @@
+// Stand-in for Ninject, Ninject.Web.Common and Ninject.MVC5 (not served here): a kernel of bindings through which MVC builds its controllers.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Web;
+using System.Web.Mvc;
+
+namespace Ninject
+{
+    public interface IKernel : IDisposable
+    {
+        BindingTo<T> Bind<T>();
+
+        object TryGet(Type type);
+    }
+
+    public class BindingTo<T>
+    {
+        private readonly StandardKernel kernel;
+
+        public BindingTo(StandardKernel kernel)
+        {
+            this.kernel = kernel;
+        }
+
+        public void To<TImplementation>() where TImplementation : T
+        {
+            ToMethod(ctx => (T)ctx.TryGet(typeof(TImplementation)));
+        }
+
+        public void ToMethod(Func<IKernel, T> method)
+        {
+            kernel.Bindings[typeof(T)] = () => method(kernel);
+        }
+    }
+
+    public class StandardKernel : IKernel
+    {
+        internal readonly Dictionary<Type, Func<object>> Bindings = new Dictionary<Type, Func<object>>();
+
+        public BindingTo<T> Bind<T>()
+        {
+            return new BindingTo<T>(this);
+        }
+
+        // A bound type comes from its binding; an unbound concrete type is built through its greediest constructor.
+        public object TryGet(Type type)
+        {
+            if (Bindings.ContainsKey(type))
+            {
+                return Bindings[type]();
+            }
+            foreach (var constructor in type.GetConstructors().Where(c => !type.IsAbstract).OrderByDescending(c => c.GetParameters().Length))
+            {
+                var arguments = constructor.GetParameters().Select(p => TryGet(p.ParameterType)).ToArray();
+                if (!arguments.Contains(null))
+                {
+                    return constructor.Invoke(arguments);
+                }
+            }
+            return null;
+        }
+
+        public void Dispose()
+        {
+            Bindings.Clear();
+        }
+    }
+}
+
+namespace Ninject.Web.Common
+{
+    public class Bootstrapper
+    {
+        private static IKernel kernel;
+
+        public IKernel Kernel
+        {
+            get { return kernel; }
+        }
+
+        public void Initialize(Func<IKernel> createKernelCallback)
+        {
+            kernel = createKernelCallback();
+            DependencyResolver.SetResolver(kernel.TryGet, type => new object[0]);
+        }
+
+        public void ShutDown()
+        {
+            kernel.Dispose();
+        }
+    }
+
+    // Objects are not kept per request, so there is nothing to release when one ends.
+    public class OnePerRequestHttpModule : HttpApplicationInitializationHttpModule
+    {
+    }
+
+    // Initializes the IHttpModule that the kernel binds.
+    public class NinjectHttpModule : HttpApplicationInitializationHttpModule
+    {
+        public override void Init(HttpApplication context)
+        {
+            ((IHttpModule)new Bootstrapper().Kernel.TryGet(typeof(IHttpModule))).Init(context);
+        }
+    }
+
+    public class HttpApplicationInitializationHttpModule : IHttpModule
+    {
+        public virtual void Init(HttpApplication context)
+        {
+        }
+
+        public void Dispose()
+        {
+        }
+    }
+}

@@ -1,0 +1,44 @@
+// Stand-in for WebActivatorEx (not served here): calls the assembly's start methods before the application starts and its shutdown methods when it unloads.
+using System;
+
+[assembly: System.Web.PreApplicationStartMethod(typeof(WebActivatorEx.ActivationManager), "Run")]
+
+namespace WebActivatorEx
+{
+    [AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
+    public class PreApplicationStartMethodAttribute : Attribute
+    {
+        public PreApplicationStartMethodAttribute(Type type, string methodName)
+        {
+            InvokeMethod = () => type.GetMethod(methodName).Invoke(null, null);
+        }
+
+        public Action InvokeMethod { get; private set; }
+    }
+
+    public class ApplicationShutdownMethodAttribute : PreApplicationStartMethodAttribute
+    {
+        public ApplicationShutdownMethodAttribute(Type type, string methodName)
+            : base(type, methodName)
+        {
+        }
+    }
+
+    public static class ActivationManager
+    {
+        public static void Run()
+        {
+            foreach (PreApplicationStartMethodAttribute method in typeof(ActivationManager).Assembly.GetCustomAttributes(typeof(PreApplicationStartMethodAttribute), false))
+            {
+                if (method is ApplicationShutdownMethodAttribute)
+                {
+                    AppDomain.CurrentDomain.DomainUnload += (sender, e) => method.InvokeMethod();
+                }
+                else
+                {
+                    method.InvokeMethod();
+                }
+            }
+        }
+    }
+}
