@@ -45,7 +45,7 @@ namespace quotes.Controllers
                 string path = Server.MapPath("~/images/" + pic);
                 file.SaveAs(path);
 
-                u1.path = "Images/" + pic;
+                u1.path = "images/" + pic;
 
 
                 string name1 = Request["name"];
