@@ -131,7 +131,7 @@ namespace System.Data.Entity
                 loaded.Remove(entity);
                 rows.Remove(entity);
             }
-            foreach (var entity in rows.ToList())
+            foreach (var entity in rows)
             {
                 if (!loaded[entity].SequenceEqual(properties.Select(p => p.GetValue(entity))))
                 {

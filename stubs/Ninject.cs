@@ -50,7 +50,11 @@ namespace Ninject
             {
                 return Bindings[type]();
             }
-            foreach (var constructor in type.GetConstructors().Where(c => !type.IsAbstract).OrderByDescending(c => c.GetParameters().Length))
+            if (type.IsAbstract)
+            {
+                return null;
+            }
+            foreach (var constructor in type.GetConstructors().OrderByDescending(c => c.GetParameters().Length))
             {
                 var arguments = constructor.GetParameters().Select(p => TryGet(p.ParameterType)).ToArray();
                 if (!arguments.Contains(null))
