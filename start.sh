@@ -1,5 +1,5 @@
 #!/bin/bash
-# Builds QuotesProj and serves it at http://127.0.0.1:$PORT/ (default 8080): fastcgi-mono-server4 on FCGI_PORT behind nginx; logs and process ids go to RUN_DIR.
+# Builds QuotesProj and serves it on PORT: fastcgi-mono-server4 behind nginx; logs and pids go to RUN_DIR.
 set -e
 cd "$(dirname "$0")"
 SITE=$PWD/src/QuotesProj

@@ -1,4 +1,4 @@
-// Stand-in for Entity Framework 6 (no EF6 provider for a database that runs here is served): the DbContext surface the models call, stored through the connection string's ADO.NET provider.
+// Stand-in for Entity Framework 6: the DbContext and DbSet the models call, over the connection string's ADO.NET provider.
 using System.Collections.Generic;
 using System.Configuration;
 using System.Data.Common;
@@ -49,7 +49,7 @@ namespace System.Data.Entity
         }
     }
 
-    // A table's rows (key Id), read with the context and tracked until SaveChanges writes what was added, changed or removed.
+    // A table's rows (key Id), tracked until SaveChanges.
     public class DbSet<TEntity> : EnumerableQuery<TEntity> where TEntity : class, new()
     {
         private readonly DbConnection connection;

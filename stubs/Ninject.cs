@@ -1,4 +1,4 @@
-// Stand-in for Ninject, Ninject.Web.Common and Ninject.MVC5 (not served here): a kernel of bindings through which MVC builds its controllers.
+// Stand-in for Ninject, Ninject.Web.Common and Ninject.MVC5: a kernel through which MVC builds its controllers.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -43,7 +43,7 @@ namespace Ninject
             return new BindingTo<T>(this);
         }
 
-        // A bound type comes from its binding; an unbound concrete type is built through its greediest constructor.
+        // An unbound concrete type is built through its greediest constructor.
         public object TryGet(Type type)
         {
             if (Bindings.ContainsKey(type))
@@ -95,23 +95,17 @@ namespace Ninject.Web.Common
         }
     }
 
-    // Objects are not kept per request, so there is nothing to release when one ends.
     public class OnePerRequestHttpModule : HttpApplicationInitializationHttpModule
     {
     }
 
-    // Initializes the IHttpModule that the kernel binds.
     public class NinjectHttpModule : HttpApplicationInitializationHttpModule
     {
-        public override void Init(HttpApplication context)
-        {
-            ((IHttpModule)new Bootstrapper().Kernel.TryGet(typeof(IHttpModule))).Init(context);
-        }
     }
 
     public class HttpApplicationInitializationHttpModule : IHttpModule
     {
-        public virtual void Init(HttpApplication context)
+        public void Init(HttpApplication context)
         {
         }
 

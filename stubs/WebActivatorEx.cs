@@ -1,4 +1,4 @@
-// Stand-in for WebActivatorEx (not served here): calls the assembly's start methods before the application starts and its shutdown methods when it unloads.
+// Stand-in for WebActivatorEx: runs the assembly's start methods, and its shutdown methods at unload.
 using System;
 
 [assembly: System.Web.PreApplicationStartMethod(typeof(WebActivatorEx.ActivationManager), "Run")]

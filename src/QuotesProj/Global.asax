@@ -1,1 +1,1 @@
-<%@ Application Inherits="QuotesProj.MvcApplication" Language="C#" %>
+<%@ Application Inherits="QuotesProj.MvcApplication" %>
