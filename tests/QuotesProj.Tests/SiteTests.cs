@@ -4,7 +4,7 @@ using Xunit;
 
 namespace QuotesProj.Tests
 {
-    // Runs against the started site, its address in QUOTESPROJ_URL.
+    // Runs against the site at QUOTESPROJ_URL.
     public class SiteTests
     {
         static HttpClient Browser() => new HttpClient(new HttpClientHandler { AllowAutoRedirect = false }) { BaseAddress = new Uri(Environment.GetEnvironmentVariable("QUOTESPROJ_URL") ?? "http://127.0.0.1:8080") };
@@ -15,24 +15,16 @@ namespace QuotesProj.Tests
 
         static async Task<string> Location(Task<HttpResponseMessage> request) => (await request).Headers.Location?.OriginalString;
 
-        static Task<HttpResponseMessage> Send(HttpClient browser, string path, params string[] fields)
-        {
-            var form = new Dictionary<string, string>();
-            for (int i = 0; i < fields.Length; i += 2)
-            {
-                form[fields[i]] = fields[i + 1];
-            }
-            return browser.PostAsync(path, new FormUrlEncodedContent(form));
-        }
+        static Task<HttpResponseMessage> Send(HttpClient browser, string path, string form) => browser.PostAsync(path, new StringContent(form, null, "application/x-www-form-urlencoded"));
 
-        static Task<HttpResponseMessage> LogIn(HttpClient browser, string username, string password) => Send(browser, "/Login/Varify", "username", username, "password", password);
+        static Task<HttpResponseMessage> LogIn(HttpClient browser, string username, string password) => Send(browser, "/Login/Varify", "username=" + username + "&password=" + password);
 
         static Task<HttpResponseMessage> SignUp(HttpClient browser, string username, byte[] picture)
         {
             var form = new MultipartFormDataContent { { new StringContent("Ann"), "name" }, { new StringContent(username), "UserName" }, { new StringContent("pw"), "password" } };
             if (picture != null)
             {
-                form.Add(new ByteArrayContent(picture), "file", username + ".png");
+                form.Add(new ByteArrayContent(picture), "file", "picture.png");
             }
             return browser.PostAsync("/Signup/Save", form);
         }
@@ -56,15 +48,14 @@ namespace QuotesProj.Tests
         static async Task<string> PostQuote(HttpClient browser, string category)
         {
             var text = Unique();
-            Assert.Equal("/Post/Post", await Location(Send(browser, "/Post/SavePost", "quote_text", text, "category", category, "author_name", "Ann")));
+            Assert.Equal("/Post/Post", await Location(Send(browser, "/Post/SavePost", "quote_text=" + text + "&category=" + category + "&author_name=Ann")));
             return text;
         }
 
-        static async Task Moderate(string action, string text)
+        static async Task<string> Moderate(HttpClient browser, HttpMethod method, string action, string text)
         {
-            var admin = await Admin();
-            var id = Regex.Match(await Page(admin, "/Manage/Manage"), text + @"[\s\S]*?&Id=(\d+)").Groups[1].Value;
-            Assert.Equal("/Manage/Manage", await Location(admin.GetAsync("/Manage/ManageQuotes?action=" + action + "&Id=" + id)));
+            var id = Regex.Match(await Page(await Admin(), "/Manage/Manage"), text + @"[\s\S]*?Id=(\d+)").Groups[1].Value;
+            return await Location(browser.SendAsync(new HttpRequestMessage(method, "/Manage/ManageQuotes?action=" + action + "&Id=" + id)));
         }
 
         [Fact]
@@ -72,6 +63,10 @@ namespace QuotesProj.Tests
         {
             var text = await PostQuote(await Admin(), "Life");
             Assert.Contains(text, await Page(Browser(), "/Home/Index"));
+            var forger = Browser();
+            forger.DefaultRequestHeaders.Add("Cookie", "UserId=17");
+            await Send(forger, "/Post/SavePost", "quote_text=" + text + "forged&category=Life");
+            Assert.DoesNotContain(text + "forged", await Page(Browser(), "/Home/Index"));
         }
 
         [Fact]
@@ -90,6 +85,7 @@ namespace QuotesProj.Tests
             Assert.Equal("/Login/Login", await Location(SignUp(browser, username, null)));
             Assert.Equal("false", await Page(browser, "/Signup/CheckUserName?username=" + username));
             Assert.Equal("/Login/Login", await Location(SignUp(browser, username, new byte[] { 7, 8 })));
+            await SignUp(Browser(), Unique(), new byte[] { 9 });
             Assert.Equal("true", await Page(browser, "/Signup/CheckUserName?username=" + username));
             await LogIn(browser, username, "pw");
             var picture = Regex.Match(await Page(browser, "/Profile/Profile"), "img src=\"([^\"]+)").Groups[1].Value;
@@ -108,6 +104,7 @@ namespace QuotesProj.Tests
             Assert.Equal("/Home/Home", await Location(member.GetAsync("/Home/Index")));
             Assert.Equal("/Login/Login", await Location(member.GetAsync("/Home/Logout")));
             Assert.Contains("/Signup/Signup", await Page(member, "/Home/Index"));
+            Assert.DoesNotContain("Ann", await Page(member, "/Post/Post"));
         }
 
         [Fact]
@@ -127,9 +124,12 @@ namespace QuotesProj.Tests
             var member = await Member();
             var approved = await PostQuote(member, "Love");
             var rejected = await PostQuote(member, "Love");
+            var admin = await Admin();
+            Assert.Equal("/Login/Login", await Moderate(member, HttpMethod.Post, "approve", approved));
+            Assert.Null(await Moderate(admin, HttpMethod.Get, "approve", approved));
             Assert.DoesNotContain(approved, await Page(Browser(), "/Home/Index"));
-            await Moderate("approve", approved);
-            await Moderate("reject", rejected);
+            Assert.Equal("/Manage/Manage", await Moderate(admin, HttpMethod.Post, "approve", approved));
+            Assert.Equal("/Manage/Manage", await Moderate(admin, HttpMethod.Post, "reject", rejected));
             Assert.Contains(approved, await Page(Browser(), "/Home/Index"));
             Assert.Contains(approved, await Page(member, "/Home/Home"));
             Assert.DoesNotContain(rejected, await Page(Browser(), "/Home/GetAllQuotes"));
@@ -152,13 +152,12 @@ namespace QuotesProj.Tests
         [Fact]
         public async Task PickerSearchAndContactPagesShowTheirLinksAndBox()
         {
-            var member = await Member();
             Assert.Contains("/Category/Category?type=Life", await Page(Browser(), "/SearchByCatogary/SearchByCatogary"));
-            Assert.Contains("/Category/CategoryForMembers?type=Life", await Page(member, "/SearchByCatogary/SearchByCatogaryForMembers"));
+            Assert.Contains("/Category/CategoryForMembers?type=Life", await Page(Browser(), "/SearchByCatogary/SearchByCatogaryForMembers"));
             Assert.Contains("Search2", await Page(Browser(), "/SearchByCatogary/Search1"));
-            Assert.Contains("Search2", await Page(member, "/SearchByCatogary/SearchForMembers"));
+            Assert.Contains("Search2", await Page(Browser(), "/SearchByCatogary/SearchForMembers"));
             Assert.Contains("Contact us", await Page(Browser(), "/Contact_us/Contact_us"));
-            Assert.Contains("/Home/Logout", await Page(member, "/Contact_us/Contact_usForMembers"));
+            Assert.Contains("/Home/Logout", await Page(Browser(), "/Contact_us/Contact_usForMembers"));
         }
     }
 }

@@ -49,7 +49,10 @@ namespace quotes.Controllers
         {
 
             Session.Clear();
-            Request.Cookies.Clear();
+            foreach (string name in Request.Cookies.AllKeys)
+            {
+                Response.Cookies[name].Expires = DateTime.Now.AddDays(-1);
+            }
             return Redirect("/Login/Login");
         }
 

@@ -37,7 +37,7 @@ namespace quotes.Controllers
             }
             else
             {
-                if (!find.password.Equals(password))
+                if (!PasswordHash.Matches(password, find.password))
                 {
                     ViewBag.Message = "Incorrect Username or Password";
                     return View("Login");
@@ -47,6 +47,7 @@ namespace quotes.Controllers
                     int uuuusserid = find.Id;
 
                     Session["Username"] = "session";
+                    Session["UserId"] = uuuusserid;
                     Response.Cookies["Username"].Value = u.username;
                     Response.Cookies["UserId"].Value = uuuusserid.ToString();
                     Response.Cookies["Name"].Value = find.name;

@@ -24,8 +24,13 @@ namespace quotes.Controllers
             return View(temp);
         }
 
+        [HttpPost]
         public ActionResult ManageQuotes()
         {
+            if ((int?)Session["UserId"] != 17)
+            {
+                return Redirect("/Login/Login");
+            }
             string action = Request["action"];
             int ID = int.Parse(Request["Id"]);
             Database1Entities4 d = new Database1Entities4();

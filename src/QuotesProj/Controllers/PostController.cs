@@ -21,7 +21,11 @@ namespace quotes.Controllers
         [HttpPost]
         public ActionResult SavePost(Quotes q)
         {
-            q.user_id = int.Parse(Request.Cookies["UserId"].Value);
+            q.user_id = (int?)Session["UserId"];
+            if (q.user_id == null)
+            {
+                return Redirect("/Login/Login");
+            }
 
             repo.SavePost(q);
             return Redirect("/Post/Post");

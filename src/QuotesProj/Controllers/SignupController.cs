@@ -41,7 +41,7 @@ namespace quotes.Controllers
             if (file != null)
             {
                 Users u1 = new Users();
-                string pic = System.IO.Path.GetFileName(file.FileName);
+                string pic = Guid.NewGuid() + ".png";
                 string path = Server.MapPath("~/images/" + pic);
                 file.SaveAs(path);
 
@@ -54,7 +54,7 @@ namespace quotes.Controllers
 
                 u1.name = name1;
                 u1.username = username1;
-                u1.password = password1;
+                u1.password = PasswordHash.Make(password1);
                 u1.role = "creator";
 
                 d.Users.Add(u1);

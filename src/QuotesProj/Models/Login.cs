@@ -18,7 +18,7 @@ namespace QuotesProj.Models
 
                 foreach (var user in temp)
                 {
-                    if (user.username.Equals(u.username) && user.password.Equals(u.password))
+                    if (user.username.Equals(u.username) && PasswordHash.Matches(u.password, user.password))
                     {
                         if (u.username.Equals("admin"))
                         {
