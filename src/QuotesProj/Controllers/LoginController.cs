@@ -26,10 +26,8 @@ namespace quotes.Controllers
             string username = u.username;
             string password = u.password;
 
-            Database1Entities4 d = new QuotesProj.Models.Database1Entities4();
-            Users find = new Users();
-
-            find = d.Users.FirstOrDefault(m => m.username.Equals(username));
+            Database1Entities4 d = new Database1Entities4();
+            Users find = d.Users.FirstOrDefault(m => m.username.Equals(username));
             if (find == null)
             {
                 ViewBag.Message = "Incorrect Username or Password";
@@ -44,12 +42,10 @@ namespace quotes.Controllers
                 }
                 else
                 {
-                    int uuuusserid = find.Id;
-
                     Session["Username"] = "session";
-                    Session["UserId"] = uuuusserid;
+                    Session["UserId"] = find.Id;
                     Response.Cookies["Username"].Value = u.username;
-                    Response.Cookies["UserId"].Value = uuuusserid.ToString();
+                    Response.Cookies["UserId"].Value = find.Id.ToString();
                     Response.Cookies["Name"].Value = find.name;
                     Response.Cookies["Role"].Value = find.role;
                     Response.Cookies["Pic"].Value = find.path;
