@@ -17,8 +17,7 @@ namespace quotes.Controllers
         }
         public ActionResult Home()
         {
-            List<Quotes> temp = new List<Quotes>();
-            temp = repo.Index();
+            List<Quotes> temp = repo.Index();
             return View(temp);
         }
 
@@ -30,8 +29,7 @@ namespace quotes.Controllers
             {
                 return Redirect("/Home/Home");
             }
-            List<Quotes> temp = new List<Quotes>();
-            temp = repo.Index();
+            List<Quotes> temp = repo.Index();
 
             return View(temp);
         }
@@ -39,8 +37,7 @@ namespace quotes.Controllers
         public ActionResult GetAllQuotes()
         {
             Database1Entities4 d = new Database1Entities4();
-            List<Quotes> temp = new List<Quotes>();
-            temp = d.Quotes.ToList();
+            List<Quotes> temp = d.Quotes.ToList();
 
             return View(temp);
         }

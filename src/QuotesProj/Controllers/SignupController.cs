@@ -19,8 +19,7 @@ namespace quotes.Controllers
         {
             bool check = false;
             Database1Entities4 d = new Database1Entities4();
-            List<Users> temp = new List<Users>();
-            temp = d.Users.ToList();
+            List<Users> temp = d.Users.ToList();
 
             foreach (var usr in temp)
             {

@@ -12,9 +12,7 @@ namespace QuotesProj.Models
             using (Database1Entities4 d = new Database1Entities4())
             {
 
-                List<Users> temp = new List<Users>();
-
-                temp = d.Users.ToList();
+                List<Users> temp = d.Users.ToList();
 
                 foreach (var user in temp)
                 {
