@@ -32,9 +32,9 @@ namespace quotes.Controllers
                 return Redirect("/Login/Login");
             }
             string action = Request["action"];
-            int ID = int.Parse(Request["Id"]);
+            int id = int.Parse(Request["Id"]);
             Database1Entities4 d = new Database1Entities4();
-            Quotes q = d.Quotes.First(x => x.Id == ID);
+            Quotes q = d.Quotes.First(x => x.Id == id);
 
             if (action.Equals("approve"))
             {

@@ -39,24 +39,20 @@ namespace quotes.Controllers
 
             if (file != null)
             {
-                Users u1 = new Users();
+                Users user = new Users();
                 string pic = Guid.NewGuid() + ".png";
                 string path = Server.MapPath("~/images/" + pic);
                 file.SaveAs(path);
 
-                u1.path = "images/" + pic;
+                user.path = "images/" + pic;
 
 
-                string name1 = Request["name"];
-                string username1 = Request["UserName"];
-                String password1 = Request["password"];
+                user.name = Request["name"];
+                user.username = Request["UserName"];
+                user.password = PasswordHash.Make(Request["password"]);
+                user.role = "creator";
 
-                u1.name = name1;
-                u1.username = username1;
-                u1.password = PasswordHash.Make(password1);
-                u1.role = "creator";
-
-                d.Users.Add(u1);
+                d.Users.Add(user);
                 d.SaveChanges();
 
 
